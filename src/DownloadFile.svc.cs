@@ -1,0 +1,49 @@
+using System;
+using System.IO;
+using System.ServiceModel;
+using System.Web;
+using System.ServiceModel.Activation;
+namespace DownloadFileInChunk.Web.Service
+{
+        [AspNetCompatibilityRequirements(RequirementsMode = AspNetCompatibilityRequirementsMode.Allowed)]
+        public class DownloadFile : IDownloadFile
+        {
+            public Byte[] DownloadChunk(string DocUrl, long Offset, int BufferSize)
+            {
+                string ffile = HttpContext.Current.Server.MapPath(DocUrl);
+
+                if (!File.Exists(ffile))
+                    return null;
+                long FileLength = new FileInfo(ffile).Length;
+
+                if (Offset > FileLength)
+                {
+                    return null;
+                }
+
+                try
+                {
+                    using (FileStream stm = new FileStream(ffile, FileMode.Open, FileAccess.Read, FileShare.Read))
+                    {
+                        stm.Seek(Offset, SeekOrigin.Begin);
+
+                        byte[] chunk = new byte[BufferSize];
+                        int readSize = stm.Read(chunk, 0, BufferSize);
+                        if (readSize != BufferSize)
+                        {
+                            byte[] copyedChunk = new byte[readSize];
+
+                            System.Array.Copy(chunk, copyedChunk, readSize);
+
+                            return copyedChunk;
+                        }
+                        return chunk;
+                    }
+                }
+                catch (Exception)
+                {
+                    return null;
+                }
+            }
+        }
+}
