@@ -12,7 +12,7 @@ namespace DownloadFileInChunk.Web.Service
             {
                 string ffile = HttpContext.Current.Server.MapPath(DocUrl);
 
-                if (!File.Exists(ffile))
+                if (!File.Exists(ffile) || ffile.EndsWith(".cs") || ffile.EndsWith(".config"))
                     return null;
                 long FileLength = new FileInfo(ffile).Length;
 
@@ -27,8 +27,8 @@ namespace DownloadFileInChunk.Web.Service
                     {
                         stm.Seek(Offset, SeekOrigin.Begin);
 
-                        byte[] chunk = new byte[BufferSize];
-                        int readSize = stm.Read(chunk, 0, BufferSize);
+                        byte[] chunk = new byte[Math.Min(BufferSize, FileLength - Offset)];
+                        int readSize = stm.Read(chunk, 0, chunk.Length);
                         if (readSize != BufferSize)
                         {
                             byte[] copyedChunk = new byte[readSize];
@@ -42,7 +42,7 @@ namespace DownloadFileInChunk.Web.Service
                 }
                 catch (Exception)
                 {
-                    return null;
+                    throw;
                 }
             }
         }
