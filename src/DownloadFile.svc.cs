@@ -10,11 +10,11 @@ namespace DownloadFileInChunk.Web.Service
         {
             public Byte[] DownloadChunk(string DocUrl, long Offset, int BufferSize)
             {
-                string ffile = HttpContext.Current.Server.MapPath(DocUrl);
+                string path = HttpContext.Current.Server.MapPath(DocUrl);
 
-                if (!File.Exists(ffile) || ffile.EndsWith(".cs") || ffile.EndsWith(".config"))
+                if (!File.Exists(path) || path.EndsWith(".cs") || path.EndsWith(".config"))
                     return null;
-                long FileLength = new FileInfo(ffile).Length;
+                long FileLength = new FileInfo(path).Length;
 
                 if (Offset > FileLength)
                 {
@@ -23,7 +23,7 @@ namespace DownloadFileInChunk.Web.Service
 
                 try
                 {
-                    using (FileStream stm = new FileStream(ffile, FileMode.Open, FileAccess.Read, FileShare.Read))
+                    using (FileStream stm = new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.Read))
                     {
                         stm.Seek(Offset, SeekOrigin.Begin);
 
