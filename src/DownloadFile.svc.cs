@@ -31,11 +31,11 @@ namespace DownloadFileInChunk.Web.Service
                         int readSize = stm.Read(chunk, 0, chunk.Length);
                         if (readSize != BufferSize)
                         {
-                            byte[] copyedChunk = new byte[readSize];
+                            byte[] copiedChunk = new byte[readSize];
 
-                            System.Array.Copy(chunk, copyedChunk, readSize);
+                            System.Array.Copy(chunk, copiedChunk, readSize);
 
-                            return copyedChunk;
+                            return copiedChunk;
                         }
                         return chunk;
                     }
